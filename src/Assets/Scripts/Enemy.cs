@@ -8,7 +8,7 @@ public class Enemy : MonoBehaviour
     private float moveSpeed = 5f;
 
     private Rigidbody2D rb;
-    private Vector2 movmement;
+    private Vector2 movement;
 
 
     // Start is called before the first frame update
@@ -27,13 +27,13 @@ public class Enemy : MonoBehaviour
         float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
         rb.rotation = angle;
         direction.Normalize();
-        movmement = direction;
+        movement = direction;
 
     }
 
     private void FixedUpdate()
     {
-        moveEnemy(movmement);
+        moveEnemy(movement);
     }
 
     void moveEnemy(Vector2 direction)

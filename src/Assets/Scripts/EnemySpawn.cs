@@ -33,9 +33,9 @@ public class EnemySpawn : MonoBehaviour
 
         for (int i = 0; i < spawnCount; i++)
         {
-            int enemIndex = Random.Range(0, enemyPrefabs.Length);
+            int enemyIndex = Random.Range(0, enemyPrefabs.Length);
             int spawnIndex = Random.Range(0, spawnPoints.Length);
-            Instantiate(enemyPrefabs[enemIndex], spawnPoints[spawnIndex].position, transform.rotation);
+            Instantiate(enemyPrefabs[enemyIndex], spawnPoints[spawnIndex].position, transform.rotation);
 
             
 
