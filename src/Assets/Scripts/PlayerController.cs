@@ -27,7 +27,7 @@ public class PlayerController : MonoBehaviour
 
     Vector2 _moveDirection;
 
-    bool canmove;
+    bool isFiring;
 
     TMP_Text score;
     public TMP_Text finalScore;
@@ -56,7 +56,7 @@ public class PlayerController : MonoBehaviour
         scoreInt = 0;
         score.text = scoreInt.ToString();
         _rb = GetComponent<Rigidbody2D>();
-        canmove = false;
+        isFiring = false;
         Time.timeScale = 1;
         Cursor.visible = false;
     }
@@ -66,17 +66,17 @@ public class PlayerController : MonoBehaviour
         _moveDirection = inputValue.Get<Vector2>();
     }
 
-    public void OnAttack(InputValue sprint)
+    public void OnAttack(InputValue inputValue)
     {
-        if (sprint.isPressed)
+        if (inputValue.isPressed)
         {
             Shoot();
-            canmove = true;
+            isFiring = true;
         }
 
-        if (!sprint.isPressed)
+        if (!inputValue.isPressed)
         {
-            canmove = false;
+            isFiring = false;
         }
     }
 
@@ -87,7 +87,7 @@ public class PlayerController : MonoBehaviour
         float angle = Mathf.Atan2(mousePos.y - transform.position.y, mousePos.x - transform.position.x) * Mathf.Rad2Deg - 90f;
         transform.localRotation = Quaternion.Euler(0, 0, angle);
 
-        if (canmove)
+        if (isFiring)
         {
             timer += Time.deltaTime;
 
