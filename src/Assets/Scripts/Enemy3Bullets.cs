@@ -23,7 +23,7 @@ public class Enemy3Bullets : MonoBehaviour
 
             foreach (Transform t in bulletPos)
             {
-                Instantiate(bullet, t.position, Quaternion.identity).transform.right = t.transform.up.normalized;
+                Instantiate(bullet, t.position, Quaternion.identity).transform.right = t.up.normalized;
 
             }
         

@@ -103,7 +103,7 @@ public class PlayerController : MonoBehaviour
     // fixed update for physics based calcs
     private void FixedUpdate()
     {
-        _rb.linearVelocity = new Vector2(_moveDirection.x, _moveDirection.y).normalized * _moveSpeed;
+        _rb.linearVelocity = _moveDirection.normalized * _moveSpeed;
     }
 
     void Shoot()
@@ -112,7 +112,7 @@ public class PlayerController : MonoBehaviour
         {
             foreach (Transform t in bulletPos)
             {
-                Instantiate(_specialBulletPrefab, t.position, Quaternion.identity).transform.right = t.transform.up.normalized;
+                Instantiate(_specialBulletPrefab, t.position, Quaternion.identity).transform.right = t.up.normalized;
             }
 
             powerupInt = 0;
