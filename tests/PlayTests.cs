@@ -4,9 +4,9 @@ using static SampleScene;
 using Xunit;
 
 // Each test plays SampleScene from the example with typed commands.
-public class Jobs
+public class PlayTests
 {
-    public Jobs()
+    public PlayTests()
     {
         UnityEngine.Random.InitState(1);
         Load();
